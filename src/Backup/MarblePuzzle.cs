@@ -6,9 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
-using EasyStorage;
 
 
 namespace Marble_Puzzle
@@ -1820,7 +1818,7 @@ namespace Marble_Puzzle
             int frameSize = Convert.ToInt16(HOLE_SIZE * scale);
 
             //hole row 0
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2), 
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) - Convert.ToInt16((180 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1830,7 +1828,7 @@ namespace Marble_Puzzle
                                         false));
 
             //hole row 1
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((50 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) - Convert.ToInt16((70 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1839,7 +1837,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((50 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) - Convert.ToInt16((70 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1849,7 +1847,7 @@ namespace Marble_Puzzle
                                         false));
 
             //hole row 2
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((100 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((40 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1858,7 +1856,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((40 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1867,7 +1865,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((100 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((40 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1877,7 +1875,7 @@ namespace Marble_Puzzle
                                         false));
 
             //hole row 3
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((150 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((150 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1886,7 +1884,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((50 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((150 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1895,7 +1893,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((50 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((150 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1904,7 +1902,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture, 
+            holeList.Add(new MarbleSprite(holeTexture, 
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((150 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((150 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1914,7 +1912,7 @@ namespace Marble_Puzzle
                                         false));
 
             //hole row 4
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((200 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((260 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1923,7 +1921,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) - Convert.ToInt16((100 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((260 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1932,7 +1930,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((260 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1941,7 +1939,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((100 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((260 * scale))),
                                         new Point(frameSize, frameSize),
@@ -1950,7 +1948,7 @@ namespace Marble_Puzzle
                                         scale,
                                         false));
 
-            holeList.Add(new HoleSprite(holeTexture,
+            holeList.Add(new MarbleSprite(holeTexture,
                                         new Vector2((Game.Window.ClientBounds.Width / 2) - (frameSize / 2) + Convert.ToInt16((200 * scale)),
                                         (Game.Window.ClientBounds.Height / 2) - (frameSize / 2) + Convert.ToInt16((260 * scale))),
                                         new Point(frameSize, frameSize),
