@@ -95,8 +95,8 @@ namespace MarblePuzzle.Tests
         /// </summary>
         public void Jump(int from, int to, bool last = false)
         {
-            int over = Array.FindIndex(Enumerable.Range(0, 15).ToArray(),
-                hole => HolePosition(hole) == (HolePosition(from) + HolePosition(to)) / 2);
+            int over = Enumerable.Range(0, 15)
+                .First(hole => HolePosition(hole) == (HolePosition(from) + HolePosition(to)) / 2);
             bool[] expected = Marbles;
             expected[from] = false;
             expected[over] = false;
