@@ -225,6 +225,7 @@ namespace Marble_Puzzle
                                     if (!soundLock)
                                     {
                                         sound.Play();
+                                        soundLock = true;
                                     }
                                     
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Marble_Puzzle.Stubs;
@@ -71,8 +72,18 @@ namespace MarblePuzzle.Tests
                 player.Press(PadButton.B);
                 Assert.False(player.Board.IsMarbleSelected);
 
+                //A held on a marble that can't jump clicks once
                 player.WaitToPick();
-                player.Pick(4);
+                player.SteerTo(4);
+                VirtualGamePad.Press(PadButton.A);
+                int clicks = 0;
+                for (int frame = 0; frame < 10; frame++)
+                {
+                    player.Frames(1);
+                    clicks = Math.Max(clicks, player.ClicksPlaying);
+                }
+                VirtualGamePad.Release(PadButton.A);
+                Assert.Equal(1, clicks);
                 Assert.False(player.Board.IsMarbleSelected);
             }
         }

@@ -126,6 +126,18 @@ namespace MarblePuzzle.Tests
                 Jump(jumps[i, 0], jumps[i, 1], i == jumps.GetLength(0) - 1);
         }
 
+        /// <summary>
+        /// How many clicks are sounding now.
+        /// </summary>
+        public int ClicksPlaying
+        {
+            get
+            {
+                return ((ICollection)typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.SoundEffectInstancePool")
+                    .GetField("_playingInstances", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Count;
+            }
+        }
+
         public Vector2 Crosshair
         {
             get { return (Vector2)Get(Get(Board, "player"), "position"); }
