@@ -170,7 +170,7 @@ namespace Marble_Puzzle
                     {
                         for (int i = 0; i < marbleList.Count; i++)
                         {
-                            Sprite marbleItem = (Sprite)marbleList[i];
+                            Sprite marbleItem = marbleList[i];
 
                             marbleItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -211,7 +211,7 @@ namespace Marble_Puzzle
                     {
                         for (int i = 0; i < marbleList.Count; i++)
                         {
-                            Sprite marbleItem = (Sprite)marbleList[i];
+                            Sprite marbleItem = marbleList[i];
 
                             marbleItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -622,7 +622,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -687,7 +687,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -751,7 +751,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -816,7 +816,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -939,7 +939,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1003,7 +1003,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1128,7 +1128,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1192,7 +1192,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1256,7 +1256,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1321,7 +1321,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1385,7 +1385,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1449,7 +1449,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1513,7 +1513,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1632,7 +1632,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1696,7 +1696,7 @@ namespace Marble_Puzzle
                     /* Check each hole for landing spot */
                     for (int i = 0; i < holeList.Count; i++)
                     {
-                        Sprite holeItem = (Sprite)holeList[i];
+                        Sprite holeItem = holeList[i];
 
                         holeItem.Update(gameTime, Game.Window.ClientBounds);
 
@@ -1768,18 +1768,16 @@ namespace Marble_Puzzle
         {
             spriteBatch.Begin();
 
-            foreach (Sprite sprite in holeList)
+            foreach (Sprite holeItem in holeList)
             {
-                Sprite holeItem = (Sprite)sprite;
-
                 if (holeItem.IsEnabled)
                 {
-                    Vector2 tempItem = holeItem.GetPosition;
+                    Vector2 holePosition = holeItem.GetPosition;
 
-                    Texture2D TempTexture = Game.Content.Load<Texture2D>("sprites/holehighlight");
+                    Texture2D highlightTexture = Game.Content.Load<Texture2D>("sprites/holehighlight");
 
-                    spriteBatch.Draw(TempTexture,
-                        new Vector2(tempItem.X - (6 * scale), tempItem.Y -(6 * scale)),
+                    spriteBatch.Draw(highlightTexture,
+                        new Vector2(holePosition.X - (6 * scale), holePosition.Y -(6 * scale)),
                         null,
                         Color.White,
                         0.0f,
@@ -1791,10 +1789,8 @@ namespace Marble_Puzzle
                 holeItem.Draw(gameTime, spriteBatch);
             }
 
-            foreach (Sprite sprite in marbleList)
+            foreach (Sprite marbleItem in marbleList)
             {
-                Sprite marbleItem = (Sprite)sprite;
-
                 if (marbleItem.IsEnabled)
                     marbleItem.Draw(gameTime, spriteBatch);
             }
@@ -2162,7 +2158,7 @@ namespace Marble_Puzzle
         /// <param name="index"></param>
         private void ChosenMarble(int index)
         {
-            ((MarbleSprite)marbleList[index]).ChangeTexture = selectedMarbleTexture;
+            marbleList[index].ChangeTexture = selectedMarbleTexture;
         }
 
         /// <summary>
@@ -2171,7 +2167,7 @@ namespace Marble_Puzzle
         /// <param name="index"></param>
         private void JumpMarble(int index)
         {
-            ((MarbleSprite)marbleList[index]).ChangeTexture = jumpMarbleTexture;
+            marbleList[index].ChangeTexture = jumpMarbleTexture;
         }
 
         /// <summary>
@@ -2180,7 +2176,7 @@ namespace Marble_Puzzle
         /// <param name="index"></param>
         private void ResetMarble(int index)
         {
-            ((MarbleSprite)marbleList[index]).ChangeTexture = mainMarbleTexture;
+            marbleList[index].ChangeTexture = mainMarbleTexture;
         }
 
         /// <summary>
@@ -2249,7 +2245,7 @@ namespace Marble_Puzzle
         {
             for (int i = 0; i < marbleList.Count; i++)
             {
-                Sprite marbleItem = (Sprite)marbleList[i];
+                Sprite marbleItem = marbleList[i];
 
                 if (player.CollisionRectangle.Intersects(marbleItem.SpeedCollisionRectangle))
                 {
