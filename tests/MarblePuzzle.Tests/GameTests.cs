@@ -7,7 +7,7 @@ using Xunit;
 namespace MarblePuzzle.Tests
 {
     /// <summary>
-    /// One test a job of the game, played through the real Game with the stand-in pad.
+    /// One test for each thing the game does, played through the real Game with the stand-in pad.
     /// </summary>
     public class GameTests
     {

@@ -6,8 +6,8 @@ using Xunit;
 namespace MarblePuzzle.Tests
 {
     /// <summary>
-    /// The board's rules that the jobs rest on. The jumps themselves are checked by Player.Jump in
-    /// every board the job tests play, the end of the game by the job test of game over.
+    /// The board's rules that the game rests on. The jumps themselves are checked by Player.Jump in
+    /// every board the game tests play, the end of the game by the test of game over.
     /// </summary>
     public class RulesTests
     {
